@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum SliderAction
+{
+	None = 0,
+	Custom,
+	SetVolume,
+}

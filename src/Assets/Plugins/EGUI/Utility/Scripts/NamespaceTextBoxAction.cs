@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum TextFieldAction
+{
+	None = 0,
+	Custom,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum HorizontalAlignment 
+{
+	None = 0,
+	Left,
+	Center,
+	Right,
+	Custom,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum VerticalAlignment 
+{
+	None = 0,
+	Top,
+	Middle,
+	Bottom,
+	Custom
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+[AddComponentMenu("EGUI/UI_Elements/Image")]
+public class EGUI_Image : EGUI_Element {	
+}

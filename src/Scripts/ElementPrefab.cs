@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ElementPrefab {
+	public string caption;
+	
+	public GameObject prefab;
+}
