@@ -1,0 +1,91 @@
+using UnityEngine;
+using Xunit;
+
+public class UtilityTests : SceneTest
+{
+	[Fact]
+	public void ShowByKeyOrTriggerClickTogglesControlledObjectAndPause()
+	{
+		gui.tag = "MainCamera";
+		GameObject menu = new GameObject("Menu");
+		menu.SetActive(false);
+		GameObject trigger = new GameObject("Trigger");
+		trigger.transform.localPosition = new Vector3(2, 1, 5);
+		trigger.AddComponent<BoxCollider>();
+		ShowBy showBy = gui.AddComponent<ShowBy>();
+		showBy.controlledObject = menu;
+		showBy.triggerObject = trigger;
+		showBy.pauseIfShown = true;
+		gui.SetActive(true);
+
+		Input.keyUp = KeyCode.Escape;
+		Host.Step(0.02f);
+		Assert.True(menu.activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Input.mousePosition = new Vector3(450, 300, 0);
+		Input.mouseButtonDown = 0;
+		Host.Step(0.02f);
+		Assert.True(menu.activeSelf);
+		Input.mousePosition = new Vector3(600, 400, 0);
+		Input.mouseButtonDown = 0;
+		Host.Step(0.02f);
+		Assert.False(menu.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+
+		showBy.controlledObject = null;
+		Input.keyUp = KeyCode.Escape;
+		Host.Step(0.02f);
+		Assert.Contains("Log: Nothing to show. Please check controlledObject property in GUI", Debug.messages);
+	}
+
+	[Fact]
+	public void AspectRatioIsKeptOutsidePlayMode()
+	{
+		Application.isPlaying = false;
+		GameObject panel = new GameObject("Panel");
+		panel.AddComponent<AspectRatioKeeper>();
+		panel.transform.localScale = new Vector3(2, 1, 1);
+		Host.Step(0.02f);
+		Assert.Equal(new Vector3(2, 2, 1), panel.transform.localScale);
+		panel.transform.localScale = new Vector3(1, 2, 1);
+		Host.Step(0.02f);
+		Assert.Equal(new Vector3(1, 1, 1), panel.transform.localScale);
+	}
+
+	[Fact]
+	public void SmoothFollowKeepsDistanceDampsHeightAndLooksAtTarget()
+	{
+		GameObject target = new GameObject("Target");
+		target.transform.localPosition = new Vector3(1, 0, 0);
+		GameObject camera = new GameObject("Camera");
+		SmoothFollow follow = camera.AddComponent<SmoothFollow>();
+		follow.setTarget(target.transform);
+		Host.Step(0.1f);
+
+		Near(new Vector3(1, 1, -10), camera.transform.position);
+		Assert.Equal(5.71f, camera.transform.eulerAngles.x, 2);
+		Steps(500);
+		Near(new Vector3(1, 5, -10), camera.transform.position);
+		Assert.Equal(26.57f, camera.transform.eulerAngles.x, 2);
+	}
+
+	[Fact]
+	public void TimedDestructorDestroysObjectAfterTimeOutDetachingChildren()
+	{
+		GameObject shot = new GameObject("Shot");
+		shot.SetActive(false);
+		GameObject smoke = new GameObject("Smoke");
+		smoke.transform.parent = shot.transform;
+		TimedObjectDestructor destructor = shot.AddComponent<TimedObjectDestructor>();
+		destructor.timeOut = 0.5f;
+		destructor.detachChildren = true;
+		shot.SetActive(true);
+
+		Steps(20);
+		Assert.True(shot);
+		Steps(10);
+		Assert.False(shot);
+		Assert.True(smoke);
+		Assert.Null(smoke.transform.parent);
+	}
+}
