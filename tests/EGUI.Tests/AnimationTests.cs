@@ -66,6 +66,29 @@ public class AnimationTests : SceneTest
 	}
 
 	[Fact]
+	public void ManagersPresetGivesElementItsAnimation()
+	{
+		manager.animationsPreset = new TextAsset("<AnimationsCollectionXML><AnimationsXML>"
+			+ "<AnimationXML type=\"2\"><animatePosition>true</animatePosition><animationKeys>"
+			+ "<AnimationKeyXML><animationTime>0.5</animationTime><position_X>-0.5</position_X></AnimationKeyXML><AnimationKeyXML /></animationKeys></AnimationXML>"
+			+ "<AnimationXML type=\"14\"><animationKeys><AnimationKeyXML /></animationKeys></AnimationXML>"
+			+ "</AnimationsXML></AnimationsCollectionXML>");
+		EGUI_Image image = Element<EGUI_Image>("Image", gui.transform, 1, 1);
+		image.elementSkin.hoverState.animationType = AnimationType.Move_From_Left;
+		gui.SetActive(true);
+		Host.Step(0.02f);
+
+		Assert.Equal(2, manager.animations.Length);
+		image.OnMouseEnter();
+		Assert.Equal(-4, image.transform.localPosition.x, 3);
+		Steps(12);
+		Assert.Equal(-2.08f, image.transform.localPosition.x, 3);
+		Steps(14);
+		Assert.Equal(0, image.transform.localPosition.x);
+		Assert.DoesNotContain(Debug.messages, m => m.StartsWith("Warning: Animation"));
+	}
+
+	[Fact]
 	public void PresetsSaveLoadAndConvert()
 	{
 		AnimationContainerXML container = new AnimationContainerXML { Animations = new System.Collections.Generic.List<AnimationXML>() };

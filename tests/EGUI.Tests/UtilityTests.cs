@@ -4,6 +4,31 @@ using Xunit;
 public class UtilityTests : SceneTest
 {
 	[Fact]
+	public void CreatorMakesPrefabsInstancesUnderItselfByCaptionAndId()
+	{
+		GameObject badge = Host.Prefab("Badge");
+		EGUI_Image icon = Element<EGUI_Image>("Icon", badge.transform, 1, 1);
+		GameObject menu = new GameObject("Menu") { layer = 5 };
+		menu.transform.parent = gui.transform;
+		ElementsCreator creator = menu.AddComponent<ElementsCreator>();
+		creator.positionOffset = new Vector3(1, 2, 0);
+		creator.elementsPrefabs = new[] { new ElementPrefab { caption = "Badge", prefab = badge }, new ElementPrefab { caption = "Lost" } };
+		gui.SetActive(true);
+
+		creator.CreateElementByName("Badge");
+		creator.CreateElementByID(0);
+		Assert.Equal(2, menu.transform.childCount);
+		Transform created = menu.transform.GetChild(1);
+		Assert.Equal("Badge(Clone)", created.name);
+		Assert.Equal(new Vector3(1, 2, 0), created.localPosition);
+		Assert.Equal(5, created.gameObject.layer);
+		Assert.Same(manager, created.GetChild(0).GetComponent<EGUI_Image>().GetGUIManager());
+		Assert.Null(icon.GetGUIManager());
+		creator.CreateElementByID(1);
+		Assert.Contains("Error: Prefab not specified. Please check elementsPrefabs list in Menu", Debug.messages);
+	}
+
+	[Fact]
 	public void ShowByKeyOrTriggerClickTogglesControlledObjectAndPause()
 	{
 		gui.tag = "MainCamera";

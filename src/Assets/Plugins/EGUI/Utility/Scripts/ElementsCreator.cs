@@ -8,6 +8,12 @@ public Vector3 positionOffset = new Vector3(0f, 0f, 0f);
 public ElementPrefab[] elementsPrefabs;
 
 public virtual
+void Awake ()
+{
+	Prepare ();
+}
+
+public virtual
 void Prepare ()
 {
 	if (!parentObject) parentObject = gameObject;

@@ -72,6 +72,12 @@ public class EGUI_Manager : MonoBehaviour
             }
         }
         audioSource.playOnAwake = false;
+        // Load animations from preset
+        if ((bool)(UnityEngine.Object)animationsPreset)
+        {
+            AnimationContainerXML preset = AnimationContainerXML.LoadFromText(animationsPreset.text);
+            animations = preset.Animations.ConvertAll(preset.AnimationXML_to_EGUIAnimation).ToArray();
+        }
     }
 
     public virtual void LateUpdate()
