@@ -44,11 +44,6 @@ namespace UnityEngine
 		{
 			return HashCode.Combine(x, y);
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")";
-		}
 	}
 
 	public struct Vector3

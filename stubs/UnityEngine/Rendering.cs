@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
-
 		public Material material = new Material();
 
 		// A unit quad at the object's place, scaled
