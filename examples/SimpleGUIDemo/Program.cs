@@ -49,8 +49,8 @@ static class Program
 		EGUI_Manager manager = guiCamera.AddComponent<EGUI_Manager>();
 		manager.makePixelPerfect = true;
 		manager.animationsPreset = new TextAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Animations.xml")));
-		EGUI_ElementSkin buttonSkin = new EGUI_ElementSkin(new EGUI_ElementSkin { awakeState = new StateAppearance(), hideState = new StateAppearance(), normalState = new StateAppearance(), pressedState = new StateAppearance(), hoverState = new StateAppearance(), lockedState = new StateAppearance() }) { type = ElementType.Button };
-		buttonSkin.hoverState.animationType = AnimationType.Scale_Pulse;
+		StateAppearance pulse = new StateAppearance { animationType = AnimationType.Scale_Pulse };
+		EGUI_ElementSkin buttonSkin = new EGUI_ElementSkin { type = ElementType.Button, awakeState = new StateAppearance(), hideState = new StateAppearance(), normalState = new StateAppearance(), pressedState = new StateAppearance(), hoverState = pulse, lockedState = new StateAppearance() };
 		manager.elementSkins = new[] { buttonSkin };
 
 		EGUI_Window main = Element<EGUI_Window>("Main Window", guiCamera.transform, 4, 4, 0, 0);
@@ -125,10 +125,10 @@ static class Program
 		Console.WriteLine("Start: main window shown " + main.gameObject.activeSelf + ", options window shown " + optionsWindow.gameObject.activeSelf + ", animations from preset " + manager.animations.Length);
 
 		exit.OnMouseEnter();
-		Vector3 pulse = exit.transform.localScale;
+		Vector3 pulsed = exit.transform.localScale;
 		Steps(0.3f);
 		exit.OnMouseExit();
-		Console.WriteLine("Hover Exit: it pulses from scale " + pulse + " back to " + exit.transform.localScale);
+		Console.WriteLine("Hover Exit: it pulses from scale " + pulsed + " back to " + exit.transform.localScale);
 
 		Host.Click(options.gameObject);
 		Steps(0.5f);
