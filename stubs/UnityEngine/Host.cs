@@ -58,12 +58,12 @@ namespace UnityEngine
 		// Mouse enter, down and, a frame later, up over the object
 		public static void Click(GameObject target)
 		{
-			target.SendMessage("OnMouseEnter", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseEnter");
 			Input.mouseButtonDown = 0;
-			target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseDown");
 			Step(0.02f);
 			Input.mouseButtonUp = 0;
-			target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseUpAsButton");
 			Step(0.02f);
 		}
 
@@ -71,14 +71,19 @@ namespace UnityEngine
 		public static void Drag(GameObject target, Vector3 screenPoint)
 		{
 			Input.mouseButtonDown = 0;
-			target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseDown");
 			Step(0.02f);
 			Input.mousePosition = screenPoint;
-			target.SendMessage("OnMouseDrag", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseDrag");
 			Step(0.02f);
 			Input.mouseButtonUp = 0;
-			target.SendMessage("OnMouseUpAsButton", null, SendMessageOptions.DontRequireReceiver);
+			Send(target, "OnMouseUpAsButton");
 			Step(0.02f);
+		}
+
+		static void Send(GameObject target, string message)
+		{
+			target.SendMessage(message, null, SendMessageOptions.DontRequireReceiver);
 		}
 
 		// An asset outside the scene: Instantiate makes live clones of it

@@ -33,10 +33,7 @@ namespace UnityEngine
 			{
 				if (pair.Key is Component && !(pair.Key is Transform))
 				{
-					foreach (FieldInfo field in pair.Key.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-					{
-						field.SetValue(pair.Value, Copy(field.GetValue(pair.Key), map));
-					}
+					CopyFields(pair.Key, pair.Value, map);
 				}
 			}
 			clone.name = original.name + "(Clone)";
@@ -70,11 +67,16 @@ namespace UnityEngine
 				return value;
 			}
 			object instance = Activator.CreateInstance(value.GetType(), true);
-			foreach (FieldInfo field in value.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-			{
-				field.SetValue(instance, Copy(field.GetValue(value), map));
-			}
+			CopyFields(value, instance, map);
 			return instance;
+		}
+
+		static void CopyFields(object source, object target, Dictionary<object, object> map)
+		{
+			foreach (FieldInfo field in source.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				field.SetValue(target, Copy(field.GetValue(source), map));
+			}
 		}
 
 		public static void DestroyObject(Object obj)
