@@ -401,18 +401,27 @@ namespace UnityEngine
 
 		public Vector3 localScale = Vector3.one;
 
-		// Keeps the world position, as Unity does
+		// Keeps the world position, rotation and scale, as Unity does
 		public Transform parent
 		{
 			get { return parentTransform; }
 			set
 			{
 				Vector3 worldPosition = position;
+				Quaternion worldRotation = rotation;
+				Vector3 worldScale = lossyScale;
 				parentTransform?.children.Remove(this);
 				parentTransform = value;
 				value?.children.Add(this);
 				position = worldPosition;
+				rotation = worldRotation;
+				localScale = value == null ? worldScale : Vector3.Scale(worldScale, Inverse(value.lossyScale));
 			}
+		}
+
+		static Vector3 Inverse(Vector3 scale)
+		{
+			return new Vector3(1 / scale.x, 1 / scale.y, 1 / scale.z);
 		}
 
 		public Quaternion rotation
@@ -441,8 +450,7 @@ namespace UnityEngine
 					localPosition = value;
 					return;
 				}
-				Vector3 scale = parent.lossyScale;
-				localPosition = Vector3.Scale(new Vector3(1 / scale.x, 1 / scale.y, 1 / scale.z), Quaternion.Inverse(parent.rotation) * (value - parent.position));
+				localPosition = Vector3.Scale(Inverse(parent.lossyScale), Quaternion.Inverse(parent.rotation) * (value - parent.position));
 			}
 		}
 

@@ -10,6 +10,8 @@ public class UtilityTests : SceneTest
 		EGUI_Image icon = Element<EGUI_Image>("Icon", badge.transform, 1, 1);
 		GameObject menu = new GameObject("Menu") { layer = 5 };
 		menu.transform.parent = gui.transform;
+		menu.transform.localEulerAngles = new Vector3(0, 0, 90);
+		menu.transform.localScale = new Vector3(2, 2, 1);
 		ElementsCreator creator = menu.AddComponent<ElementsCreator>();
 		creator.positionOffset = new Vector3(1, 2, 0);
 		creator.elementsPrefabs = new[] { new ElementPrefab { caption = "Badge", prefab = badge }, new ElementPrefab { caption = "Lost" } };
@@ -21,6 +23,9 @@ public class UtilityTests : SceneTest
 		Transform created = menu.transform.GetChild(1);
 		Assert.Equal("Badge(Clone)", created.name);
 		Assert.Equal(new Vector3(1, 2, 0), created.localPosition);
+		// Upright in its parent, which is turned a quarter and doubled, and at the prefab's own size
+		Near(new Vector3(0, 1, 0), created.rotation * new Vector3(1, 0, 0));
+		Near(new Vector3(0.5f, 0.5f, 1), created.localScale);
 		Assert.Equal(5, created.gameObject.layer);
 		Assert.Same(manager, created.GetChild(0).GetComponent<EGUI_Image>().GetGUIManager());
 		Assert.Null(icon.GetGUIManager());
