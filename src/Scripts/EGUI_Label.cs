@@ -61,6 +61,8 @@ public class EGUI_Label : EGUI_Element {
 			label.text = newText;
 		}
 		
+		font = newFont;
+		fontSize = newFontSize;
 		if(label.font != newFont)
 			label.font = newFont;
 		if((float)label.fontSize != newFontSize)

@@ -37,7 +37,9 @@ public class EGUI_Slider : EGUI_Element {
 		if(!Thumb)
 			Thumb = (EGUI_Image)GetComponentInChildren (typeof(EGUI_Image));
 		if(!ProgressBG)
-			ProgressBG = (SpriteRenderer)GetComponentInChildren (typeof(SpriteRenderer));
+			for(int i = 0; i < transform.childCount && !ProgressBG; i++)
+				if(!Thumb || transform.GetChild (i) != Thumb.transform)
+					ProgressBG = (SpriteRenderer)transform.GetChild (i).GetComponentInChildren (typeof(SpriteRenderer));
 	}
 	
 	public override void LateUpdate ()

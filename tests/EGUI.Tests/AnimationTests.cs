@@ -49,19 +49,21 @@ public class AnimationTests : SceneTest
 	[Fact]
 	public void AppearanceAskedDuringAnimationIsAppliedWhenItEnds()
 	{
-		manager.animations = new[] { Animation(AnimationType.Scale_Pulse, 0.5f, new Vector2(2, 2)) };
+		manager.animations = new[] { new EGUI_Animation { type = AnimationType.Scale_Pulse, animationKeys = new[] { new AnimationKey { animationTime = 0.2f, scale = new Vector2(2, 2) }, new AnimationKey { animationTime = 0.2f, scale = new Vector2(3, 3) }, new AnimationKey() } } };
 		EGUI_Image image = Element<EGUI_Image>("Image", gui.transform, 1, 1);
 		image.elementSkin.hoverState = new StateAppearance { color = Color.red, animationType = AnimationType.Scale_Pulse };
 		image.elementSkin.normalState = new StateAppearance { color = new Color(0, 0, 1, 1) };
 		gui.SetActive(true);
 		Host.Step(0.02f);
 
+		// Each key takes its own time: half way through the middle key
 		image.OnMouseEnter();
-		Steps(5);
+		Steps(15);
+		Near(new Vector3(2, 2, 1), image.transform.localScale);
 		image.OnMouseExit();
-		Steps(5);
+		Steps(3);
 		Assert.NotEqual(new Color(0, 0, 1, 1), image.GetSpriteRenderer().color);
-		Steps(25);
+		Steps(4);
 		Assert.Equal(new Color(0, 0, 1, 1), image.GetSpriteRenderer().color);
 	}
 

@@ -33,8 +33,10 @@ public class ControlTests : SceneTest
 		Assert.Equal("Set", mesh.text);
 		Font other = new Font();
 		label.InitLabel("Init", other, 12);
+		Host.Step(0.02f);
 		Assert.Equal("Init", label.currentText);
 		Assert.Same(other, mesh.font);
+		Assert.Equal(12, mesh.fontSize);
 		label.OnMouseEnter();
 		Assert.Equal(Color.red, mesh.color);
 
@@ -126,8 +128,7 @@ public class ControlTests : SceneTest
 		slider.Thumb.draggable = true;
 		GameObject background = new GameObject("Progress");
 		background.transform.parent = slider.transform;
-		slider.ProgressBG = background.AddComponent<SpriteRenderer>();
-		slider.ProgressBG.sprite = new Sprite(0.5f, 0.5f);
+		background.AddComponent<SpriteRenderer>().sprite = new Sprite(0.5f, 0.5f);
 		slider.onChangeAction = SliderAction.SetVolume;
 		gui.SetActive(true);
 		Host.Step(0.02f);
@@ -140,6 +141,7 @@ public class ControlTests : SceneTest
 		EGUI_Slider slider = Slider(false);
 
 		Host.Drag(slider.Thumb.gameObject, new Vector3(500, 300, 0));
+		Assert.Equal("Progress", slider.ProgressBG.name);
 		Assert.Equal(75, slider.GetCurrentValue());
 		Assert.Equal(0.75f, AudioListener.volume, 3);
 		Near(new Vector3(3, 1, 1), slider.ProgressBG.transform.localScale);

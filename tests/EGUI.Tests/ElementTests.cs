@@ -74,6 +74,27 @@ public class ElementTests : SceneTest
 		image.Align();
 		Assert.Equal(new Vector2(-1, -1), image.alignment);
 		Near(new Vector3(1, 1, 0), image.transform.localPosition);
+
+		// Under a sprite that is no element, and at the scene's root
+		GameObject plate = new GameObject("Plate");
+		plate.SetActive(false);
+		plate.AddComponent<SpriteRenderer>().sprite = new Sprite(4, 2);
+		EGUI_Image corner = Element<EGUI_Image>("Corner", plate.transform, 1, 1);
+		corner.horizontalAlignment = HorizontalAlignment.Right;
+		plate.SetActive(true);
+		Near(new Vector3(2, 0, 0), corner.transform.localPosition);
+		manager.animations = new[] { Animation(AnimationType.Scale_Pulse, 0.5f, new Vector2(2, 2)) };
+		GameObject free = new GameObject("Top");
+		free.SetActive(false);
+		EGUI_Image top = free.AddComponent<EGUI_Image>();
+		top.verticalAlignment = VerticalAlignment.Top;
+		top.elementSkin.hoverState.animationType = AnimationType.Scale_Pulse;
+		top.draggable = true;
+		free.SetActive(true);
+		Near(new Vector3(0, 3, 0), top.transform.localPosition);
+		top.OnMouseEnter();
+		Host.Drag(free, new Vector3(500, 300, 0));
+		Near(new Vector3(1, 0, 0), top.transform.localPosition);
 	}
 
 	[Fact]

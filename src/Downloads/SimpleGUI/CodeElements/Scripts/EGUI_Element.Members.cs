@@ -23,7 +23,7 @@ public partial class EGUI_Element
         }
         colliderOffset = boxCollider.offset;
         // Parent bounds in parent's local units, centred on it
-        Renderer parentRenderer = transform.parent.GetComponent<Renderer>();
+        Renderer parentRenderer = (bool)(UnityEngine.Object)transform.parent ? transform.parent.GetComponent<Renderer>() : null;
         if ((bool)(UnityEngine.Object)parentRenderer)
         {
             float parentWidth = parentRenderer.bounds.size.x / transform.parent.lossyScale.x;

@@ -85,7 +85,7 @@ public partial class EGUI_Element : MonoBehaviour
     {
         alignment = GetAlignment();
         Vector3 alignPosition = default(Vector3);
-        if ((bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+        if ((bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
         {
             alignPosition.x = parentBounds.xMin + alignment.x * parentBounds.width;
             alignPosition.y = parentBounds.yMin + alignment.y * parentBounds.height;
@@ -181,7 +181,7 @@ public partial class EGUI_Element : MonoBehaviour
         if (!(bool)(UnityEngine.Object)ManagerEGUI)
         {
             Prepare(null);
-            if ((!(bool)(UnityEngine.Object)senderObject && (bool)(UnityEngine.Object)transform.parent.gameObject && (bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>()))
+            if ((!(bool)(UnityEngine.Object)senderObject && (bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<EGUI_Element>()))
             {
                 senderObject = ((EGUI_Element)transform.parent.gameObject.GetComponent(typeof(EGUI_Element))).senderObject;
             }
@@ -297,7 +297,7 @@ public partial class EGUI_Element : MonoBehaviour
             dragged = true;
             Vector3 newPosition = ManagerEGUI.guiCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
             newPosition = new Vector3(newPosition.x - colliderOffset.x, newPosition.y - colliderOffset.y, transform.position.z);
-            if ((bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+            if ((bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
             {
                 newPosition = new Vector3(newPosition.x / transform.parent.lossyScale.x - transform.parent.position.x / transform.parent.lossyScale.x, newPosition.y / transform.parent.lossyScale.y - transform.parent.position.y / transform.parent.lossyScale.y, transform.localPosition.z);
                 if (dragOutside || parentBounds.Contains(newPosition))

@@ -113,7 +113,7 @@ public class EGUI_Animation
         {
             initialPosition = transform.localPosition;
             animationKeys[animationKeys.Length - 1].position = Vector3.zero;
-            if (!(bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+            if (!(bool)(UnityEngine.Object)transform.parent || !(bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
             {
                 parentSize = guiCamera.ViewportToWorldPoint(new Vector3(1.5f, 1.5f, guiCamera.nearClipPlane));
             }
@@ -164,6 +164,7 @@ public class EGUI_Animation
             if (Time.time >= startTime + animationKeys[currentKey].animationTime)
             {
                 // Switch to animation next frame
+                startTime += animationKeys[currentKey].animationTime;
                 currentKey += 1;
                 if (currentKey < animationKeys.Length - 1)
                 {
@@ -263,6 +264,11 @@ public class EGUI_Animation
     {
         float animationRemaining = 0;
         animationRemaining = GetDuration() - (Time.time - startTime);
+        // Without the keys already played
+        for (var i = 0; i < currentKey; i++)
+        {
+            animationRemaining -= animationKeys[i].animationTime;
+        }
         return animationRemaining;
     }
 
