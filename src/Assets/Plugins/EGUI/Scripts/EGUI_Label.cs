@@ -65,7 +65,7 @@ public class EGUI_Label : EGUI_Element {
 		fontSize = newFontSize;
 		if(label.font != newFont)
 			label.font = newFont;
-		if((float)label.fontSize != newFontSize)
+		if(label.fontSize != newFontSize)
 			label.fontSize = (int)newFontSize;
 	}
 	

@@ -72,7 +72,7 @@ public class EGUI_ProgressBar : EGUI_Element {
 				//Size.
 				float deltaSize;
 				Vector3 scale;
-				deltaSize = ((float)spriteRenderer.sprite.bounds.size.x * (currentValue / maxValue));
+				deltaSize = (spriteRenderer.sprite.bounds.size.x * (currentValue / maxValue));
 				scale = ProgressBG.transform.localScale;
 				scale.x = deltaSize;
 				ProgressBG.transform.localScale = scale;
@@ -80,8 +80,8 @@ public class EGUI_ProgressBar : EGUI_Element {
 				//Position.
 				float deltaPos;
 				Vector3 position;
-				deltaPos = -(float)spriteRenderer.sprite.bounds.extents.x +
-					((float)spriteRenderer.sprite.bounds.extents.x * (currentValue / maxValue));
+				deltaPos = -spriteRenderer.sprite.bounds.extents.x +
+					(spriteRenderer.sprite.bounds.extents.x * (currentValue / maxValue));
 				position = ProgressBG.transform.localPosition;
 				position.x = deltaPos;
 				ProgressBG.transform.localPosition = position;

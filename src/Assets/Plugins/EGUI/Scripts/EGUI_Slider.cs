@@ -69,7 +69,7 @@ public class EGUI_Slider : EGUI_Element {
 						//Position.
 						float deltaPos;
 						Vector3 position;
-						deltaPos = (-(float)spriteRenderer.sprite.bounds.extents.y + (float)Thumb.transform.localPosition.y) / 2;
+						deltaPos = (-spriteRenderer.sprite.bounds.extents.y + Thumb.transform.localPosition.y) / 2;
 						position = ProgressBG.transform.localPosition;
 						position.y = deltaPos;
 						ProgressBG.transform.localPosition = position;
@@ -97,7 +97,7 @@ public class EGUI_Slider : EGUI_Element {
 						//Position.
 						float deltaPos;
 						Vector3 position;
-						deltaPos = (-(float)spriteRenderer.sprite.bounds.extents.x + (float)Thumb.transform.localPosition.x) / 2;
+						deltaPos = (-spriteRenderer.sprite.bounds.extents.x + Thumb.transform.localPosition.x) / 2;
 						position = ProgressBG.transform.localPosition;
 						position.x = deltaPos;
 						ProgressBG.transform.localPosition = position;
@@ -127,9 +127,9 @@ public class EGUI_Slider : EGUI_Element {
 		
 		case SliderAction.SetVolume:
 			if(actionRecipient)
-				AudioListener.volume = (float)currentValue / maxValue;
+				AudioListener.volume = currentValue / maxValue;
 			else
-				AudioListener.volume = (float)currentValue / maxValue;
+				AudioListener.volume = currentValue / maxValue;
 			break;
 		}
 	}

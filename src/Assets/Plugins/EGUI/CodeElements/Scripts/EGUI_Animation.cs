@@ -113,7 +113,7 @@ public class EGUI_Animation
         {
             initialPosition = transform.localPosition;
             animationKeys[animationKeys.Length - 1].position = Vector3.zero;
-            if (!(bool)(UnityEngine.Object)transform.parent || !(bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+            if (!transform.parent || !transform.parent.GetComponent<Renderer>())
             {
                 parentSize = guiCamera.ViewportToWorldPoint(new Vector3(1.5f, 1.5f, guiCamera.nearClipPlane));
             }
@@ -146,7 +146,7 @@ public class EGUI_Animation
             transform.localScale = new Vector3(transform.localScale.x, animScaleY, transform.localScale.z);
         }
         // Prepare animation color
-        if (animateColor && (bool)(UnityEngine.Object)spriteRenderer)
+        if (animateColor && spriteRenderer)
         {
             animationKeys[animationKeys.Length - 1].color = spriteRenderer.color;
             spriteRenderer.color = animationKeys[0].color;
@@ -202,7 +202,7 @@ public class EGUI_Animation
                         {
                             transform.localScale = initialScale;
                         }
-                        if (animateColor && (bool)(UnityEngine.Object)spriteRenderer)
+                        if (animateColor && spriteRenderer)
                         {
                             spriteRenderer.color = animationKeys[animationKeys.Length - 1].color;
                         }
@@ -229,7 +229,7 @@ public class EGUI_Animation
                     var animScaleY = Mathf.Lerp(animationKeys[currentKey].scale.y * initialScale.y, animationKeys[nextKey].scale.y * initialScale.y, (Time.time - startTime) / animationKeys[currentKey].animationTime);
                     transform.localScale = new Vector3(transform.localScale.x, animScaleY, transform.localScale.z);
                 }
-                if (animateColor && (bool)(UnityEngine.Object)spriteRenderer && animationKeys[currentKey].color != animationKeys[nextKey].color)
+                if (animateColor && spriteRenderer && animationKeys[currentKey].color != animationKeys[nextKey].color)
                 {
                     spriteRenderer.color = Color.Lerp(animationKeys[currentKey].color, animationKeys[nextKey].color, (Time.time - startTime) / animationKeys[currentKey].animationTime);
                 }

@@ -5,7 +5,7 @@ public partial class EGUI_Element
     // Prepares element on first enabling: manager, sprite renderer, manager's skin, collider and parent bounds
     public virtual void Prepare(EGUI_Manager manager)
     {
-        ManagerEGUI = (bool)(UnityEngine.Object)manager ? manager : (EGUI_Manager)UnityEngine.Object.FindObjectOfType(typeof(EGUI_Manager));
+        ManagerEGUI = manager ? manager : (EGUI_Manager)UnityEngine.Object.FindObjectOfType(typeof(EGUI_Manager));
         spriteRenderer = GetComponent<SpriteRenderer>();
         // Take the look and animations of manager's skin for this element's type
         EGUI_ElementSkin managerSkin = ManagerEGUI.GetElementSkinByType(elementSkin.type);
@@ -23,8 +23,8 @@ public partial class EGUI_Element
         }
         colliderOffset = boxCollider.offset;
         // Parent bounds in parent's local units, centred on it
-        Renderer parentRenderer = (bool)(UnityEngine.Object)transform.parent ? transform.parent.GetComponent<Renderer>() : null;
-        if ((bool)(UnityEngine.Object)parentRenderer)
+        Renderer parentRenderer = transform.parent ? transform.parent.GetComponent<Renderer>() : null;
+        if (parentRenderer)
         {
             float parentWidth = parentRenderer.bounds.size.x / transform.parent.lossyScale.x;
             float parentHeight = parentRenderer.bounds.size.y / transform.parent.lossyScale.y;

@@ -85,7 +85,7 @@ public partial class EGUI_Element : MonoBehaviour
     {
         alignment = GetAlignment();
         Vector3 alignPosition = default(Vector3);
-        if ((bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+        if (transform.parent && transform.parent.GetComponent<Renderer>())
         {
             alignPosition.x = parentBounds.xMin + alignment.x * parentBounds.width;
             alignPosition.y = parentBounds.yMin + alignment.y * parentBounds.height;
@@ -114,12 +114,12 @@ public partial class EGUI_Element : MonoBehaviour
         if (currentAnimation == null || (currentAnimation != null && (currentAnimation.IsFinished() || currentAnimation.looped)))
         {
             // If sprite parameter is attached store its value in element's sprite renderer
-            if ((bool)(UnityEngine.Object)newAppearance.sprite)
+            if (newAppearance.sprite)
             {
                 spriteRenderer.sprite = newAppearance.sprite;
             }
             // If sprite renderer is attached set colour
-            if ((bool)(UnityEngine.Object)spriteRenderer)
+            if (spriteRenderer)
             {
                 spriteRenderer.color = newAppearance.color;
             }
@@ -146,7 +146,7 @@ public partial class EGUI_Element : MonoBehaviour
                 }
             }
             // Play Sound if was set
-            if ((bool)(UnityEngine.Object)ManagerEGUI.audioSource && (bool)(UnityEngine.Object)newAppearance.sound)
+            if (ManagerEGUI.audioSource && newAppearance.sound)
             {
                 ManagerEGUI.audioSource.clip = newAppearance.sound;
                 ManagerEGUI.audioSource.Play();
@@ -178,10 +178,10 @@ public partial class EGUI_Element : MonoBehaviour
     public virtual void OnEnable()
     {
         // If GUI_Manager class instance is empty - prepare it
-        if (!(bool)(UnityEngine.Object)ManagerEGUI)
+        if (!ManagerEGUI)
         {
             Prepare(null);
-            if ((!(bool)(UnityEngine.Object)senderObject && (bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<EGUI_Element>()))
+            if (!senderObject && transform.parent && transform.parent.GetComponent<EGUI_Element>())
             {
                 senderObject = ((EGUI_Element)transform.parent.gameObject.GetComponent(typeof(EGUI_Element))).senderObject;
             }
@@ -203,7 +203,7 @@ public partial class EGUI_Element : MonoBehaviour
     // OnGUI method replacement
     public virtual void Update()
     {
-        if ((bool)(UnityEngine.Object)ManagerEGUI)
+        if (ManagerEGUI)
         {
             if (currentAnimation != null)
             {
@@ -254,7 +254,7 @@ public partial class EGUI_Element : MonoBehaviour
         if (!locked)
         {
             ApplyAppearance(elementSkin.pressedState);
-            oldCursorPosition = (Vector2)Input.mousePosition;
+            oldCursorPosition = Input.mousePosition;
         }
     }
 
@@ -292,12 +292,12 @@ public partial class EGUI_Element : MonoBehaviour
     // Drag element with parent's bounds checking
     public virtual void OnMouseDrag()
     {
-        if ((!locked && Input.mousePosition != (Vector3)oldCursorPosition && draggable))
+        if (!locked && Input.mousePosition != (Vector3)oldCursorPosition && draggable)
         {
             dragged = true;
             Vector3 newPosition = ManagerEGUI.guiCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
             newPosition = new Vector3(newPosition.x - colliderOffset.x, newPosition.y - colliderOffset.y, transform.position.z);
-            if ((bool)(UnityEngine.Object)transform.parent && (bool)(UnityEngine.Object)transform.parent.GetComponent<Renderer>())
+            if (transform.parent && transform.parent.GetComponent<Renderer>())
             {
                 newPosition = new Vector3(newPosition.x / transform.parent.lossyScale.x - transform.parent.position.x / transform.parent.lossyScale.x, newPosition.y / transform.parent.lossyScale.y - transform.parent.position.y / transform.parent.lossyScale.y, transform.localPosition.z);
                 if (dragOutside || parentBounds.Contains(newPosition))

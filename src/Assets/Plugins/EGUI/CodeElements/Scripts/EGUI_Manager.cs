@@ -32,9 +32,9 @@ public class EGUI_Manager : MonoBehaviour
     public virtual void OnEnable()
     {
         // Set camera to GUI
-        if (!(bool)(UnityEngine.Object)guiCamera)
+        if (!guiCamera)
         {
-            if ((bool)(UnityEngine.Object)GetComponent<Camera>())
+            if (GetComponent<Camera>())
             {
                 guiCamera = GetComponent<Camera>();
             }
@@ -59,9 +59,9 @@ public class EGUI_Manager : MonoBehaviour
             guiCamera.orthographicSize = Screen.height / 100.0f / 2.0f;
         }
         // Create audio component
-        if (!(bool)(UnityEngine.Object)audioSource)
+        if (!audioSource)
         {
-            if ((bool)(UnityEngine.Object)GetComponent<AudioSource>())
+            if (GetComponent<AudioSource>())
             {
                 audioSource = GetComponent<AudioSource>();
             }
@@ -73,7 +73,7 @@ public class EGUI_Manager : MonoBehaviour
         }
         audioSource.playOnAwake = false;
         // Load animations from preset
-        if ((bool)(UnityEngine.Object)animationsPreset)
+        if (animationsPreset)
         {
             AnimationContainerXML preset = AnimationContainerXML.LoadFromText(animationsPreset.text);
             animations = preset.Animations.ConvertAll(preset.AnimationXML_to_EGUIAnimation).ToArray();

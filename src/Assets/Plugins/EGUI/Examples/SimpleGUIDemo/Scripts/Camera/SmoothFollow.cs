@@ -37,7 +37,7 @@ public class SmoothFollow : MonoBehaviour
     public virtual void LateUpdate()
     {
         // Early out if we don't have a target
-        if (!(bool)(UnityEngine.Object)target)
+        if (!target)
         {
             return;
         }
