@@ -66,8 +66,7 @@ public class EGUI_Toggle : EGUI_Element {
 			break;
 		
 		case ToggleAction.SetFullscreen:
-			bool fullScreenLastVariant = Screen.fullScreen;
-			if(marked != fullScreenLastVariant)
+			if(marked != Screen.fullScreen)
 				Screen.fullScreen = marked;
 			break;
 		

@@ -131,8 +131,7 @@ public class EGUI_Animation
         {
             initialRotation = transform.localEulerAngles.z;
             animationKeys[animationKeys.Length - 1].rotation = 0;
-            var animRotation = animationKeys[0].rotation;
-            transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, animRotation);
+            transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, animationKeys[0].rotation);
         }
         // Prepare animation scale
         if (animateScale)
@@ -195,8 +194,7 @@ public class EGUI_Animation
                         }
                         if (animateRotation)
                         {
-                            var oldRotation = initialRotation;
-                            transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, oldRotation);
+                            transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, initialRotation);
                         }
                         if (animateScale)
                         {
@@ -262,8 +260,7 @@ public class EGUI_Animation
     // Get remaining time to finish current animation
     public virtual float GetRemainingTime()
     {
-        float animationRemaining = 0;
-        animationRemaining = GetDuration() - (Time.time - startTime);
+        float animationRemaining = GetDuration() - (Time.time - startTime);
         // Without the keys already played
         for (var i = 0; i < currentKey; i++)
         {

@@ -361,37 +361,35 @@ public partial class EGUI_Element : MonoBehaviour
     // Calculates and returns element's alignment in float
     public virtual Vector2 GetAlignment()
     {
-        var horizontal = horizontalAlignment;
-        if (horizontal == HorizontalAlignment.None)
+        if (horizontalAlignment == HorizontalAlignment.None)
         {
             alignment.x = -1;
         }
-        else if (horizontal == HorizontalAlignment.Left)
+        else if (horizontalAlignment == HorizontalAlignment.Left)
         {
             alignment.x = 0;
         }
-        else if (horizontal == HorizontalAlignment.Center)
+        else if (horizontalAlignment == HorizontalAlignment.Center)
         {
             alignment.x = 0.5f;
         }
-        else if (horizontal == HorizontalAlignment.Right)
+        else if (horizontalAlignment == HorizontalAlignment.Right)
         {
             alignment.x = 1;
         }
-        var vertical = verticalAlignment;
-        if (vertical == VerticalAlignment.None)
+        if (verticalAlignment == VerticalAlignment.None)
         {
             alignment.y = -1;
         }
-        else if (vertical == VerticalAlignment.Top)
+        else if (verticalAlignment == VerticalAlignment.Top)
         {
             alignment.y = 1;
         }
-        else if (vertical == VerticalAlignment.Middle)
+        else if (verticalAlignment == VerticalAlignment.Middle)
         {
             alignment.y = 0.5f;
         }
-        else if (vertical == VerticalAlignment.Bottom)
+        else if (verticalAlignment == VerticalAlignment.Bottom)
         {
             alignment.y = 0;
         }

@@ -4,7 +4,7 @@ using UnityEngine;
 public class ElementsCreator : MonoBehaviour
 {
 public GameObject parentObject;
-public Vector3 positionOffset = new Vector3(0f, 0f, 0f);
+public Vector3 positionOffset = Vector3.zero;
 public ElementPrefab[] elementsPrefabs;
 
 public virtual
